@@ -9,7 +9,7 @@ public class Level1Manager : MonoBehaviour
     public Transform rock1SpawnPos, rock2SpawnPos, rock3SpawnPos, rock4SpawnPos, spikeSpawnPos;
     public GameObject winPanel, rock1, Spikes, ObstacleMel7it, walls;
 
-    bool isObj1, isObj2, isObj3, isObj4, isObj5, isObj6;
+    bool isRock1Spawned, isRock2Spawned, isRock3Spawned, isRock4Spawned, isSpikesSpawned, isObstacleActivated;
 
     private void Start()
     {
@@ -24,29 +24,29 @@ public class Level1Manager : MonoBehaviour
     }
     private void Update()
     {
-        if (playerPos.position.x > -8F && !isObj1) // first exsisting rock 
+        if (playerPos.position.x > -8F && !isRock1Spawned) // first exsisting rock 
         {
             Instantiate(rock1, rock1SpawnPos.position, Quaternion.identity, transform); // first rock
 
-            isObj1 = true;
+            isRock1Spawned = true;
         }
-        if (playerPos.position.x > -6F && !isObj2) // rock that destroys the ground it lands on
+        if (playerPos.position.x > -6F && !isRock2Spawned) // rock that destroys the ground it lands on
         {
             GameObject r = Instantiate(rock1, rock2SpawnPos.position, Quaternion.identity, transform); // first rock
 
             r.GetComponent<Level1RockScript>().canDestroy = true;
 
-            isObj2 = true;
+            isRock2Spawned = true;
         }
-        if (playerPos.position.x > -4F && !isObj3)
+        if (playerPos.position.x > -4F && !isRock3Spawned)
         {
             // normal one
             Instantiate(rock1, rock3SpawnPos.position, Quaternion.identity, transform); // first rock
 
-            isObj3 = true;
+            isRock3Spawned = true;
         }
 
-        if (playerPos.position.x > -1F && !isObj4)
+        if (playerPos.position.x > -1F && !isRock4Spawned)
         {
             GameObject r2 = Instantiate(rock1, rock4SpawnPos.position, Quaternion.identity, transform); // first rock
             r2.GetComponent<Rigidbody2D>().gravityScale = .05f; // rock moves down slightly 
@@ -54,19 +54,19 @@ public class Level1Manager : MonoBehaviour
             r2.GetComponent<Level1RockScript>().canMove = true;
 
 
-            isObj4 = true;
+            isRock4Spawned = true;
         }
-        if (playerPos.position.x > .5F && !isObj5)
+        if (playerPos.position.x > .5F && !isSpikesSpawned)
         {
             Instantiate(Spikes, spikeSpawnPos.position, Quaternion.identity, transform); // first spikes
 
-            isObj5 = true;
+            isSpikesSpawned = true;
         }
-        if (playerPos.position.x > 2.4F && !isObj6)
+        if (playerPos.position.x > 2.4F && !isObstacleActivated)
         {
             ObstacleMel7it.SetActive(true); 
 
-            isObj6 = true;
+            isObstacleActivated = true;
         }
 
 
