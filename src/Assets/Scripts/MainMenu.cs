@@ -7,10 +7,10 @@ public class MainMenu : MonoBehaviour
 {
     bool isPressed;
     public GameObject loadingText, touchHereToConitnueText;
-    Animator canVasAnim;
+    Animator canvasAnim;
     private void Start()
     {
-        canVasAnim = GetComponent<Animator>();
+        canvasAnim = GetComponent<Animator>();
     }
     private void Update()
     {
@@ -27,7 +27,7 @@ public class MainMenu : MonoBehaviour
 
         touchHereToConitnueText.SetActive(false); // "touch here to continue" 
 
-        canVasAnim.Play("CanvasAnimation"); // scale down from the splash screen
+        canvasAnim.Play("CanvasAnimation"); // scale down from the splash screen
 
         yield return new WaitForSeconds(1f);
 

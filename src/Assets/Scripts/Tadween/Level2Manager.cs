@@ -14,7 +14,7 @@ public class Level2Manager : MonoBehaviour
     public Player playerScript;
 
     bool canRockFollow, isCounting;
-    bool isSpieRockActivated;
+    bool isSpikedRockActivated;
     float timer = 21f;
     void Update()
     {
@@ -39,13 +39,13 @@ public class Level2Manager : MonoBehaviour
             StartCoroutine(startCounter());
         }
 
-        if(playerPos.localPosition.x < -8f && !isSpieRockActivated)
+        if(playerPos.localPosition.x < -8f && !isSpikedRockActivated)
         {
-            isSpieRockActivated = true;
+            isSpikedRockActivated = true;
             spikedRock.SetActive(true);
         }
 
-        if (isSpieRockActivated)
+        if (isSpikedRockActivated)
         {
             if (playerPos.localPosition.y > 0.4f)
             {
@@ -69,7 +69,7 @@ public class Level2Manager : MonoBehaviour
         while (timer > 0)
         {
             timer -= Time.deltaTime;
-            tiltingCounterTxt.text = ((int)(timer)).ToString();
+            tiltingCounterTxt.text = ((int)timer).ToString();
             yield return null;
         }
         tiltingCounterTxt.text = "Thanks for waisting your time";
