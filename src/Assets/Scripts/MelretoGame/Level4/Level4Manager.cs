@@ -9,7 +9,7 @@ public class Level4Manager : MonoBehaviour
 
     private void Update()
     {
-        rock.transform.position = Vector3.MoveTowards(rock.position, playerPos.position, followSpeed * Time.deltaTime);
+        rock.position = Vector3.MoveTowards(rock.position, playerPos.position, followSpeed * Time.deltaTime);
         if(playerPos.localPosition.y <= -3)
         {
             moreLevelsPanel.SetActive(true);
